@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Dalvidex.Web.UI.AjaxAbstractions;
+
+namespace Dalvidex.Web.UI.ExtJsControlLibrary
+{
+    /// <summary>
+    /// Server control rendering an Ext.menu.ColorMenu. It can be nested in another menu through
+    /// ISubMenu.
+    /// </summary>
+    public class ExtJsColorMenu : ExtJsMenu, ISubMenu
+    {
+        #region IScriptControl Members
+
+        private List<System.Web.UI.ScriptReference> _references = new List<System.Web.UI.ScriptReference>();
+
+        public override List<System.Web.UI.ScriptReference> GetScriptReferences()
+        {
+            // Each call appends the base references again. The list also holds palette references
+            // collected by GetScriptDescriptors.
+            _references.AddRange(base.GetScriptReferences());
+            return _references;
+        }
+
+        public override IList<System.Web.UI.ScriptDescriptor> GetScriptDescriptors()
+        {
+            IList<System.Web.UI.ScriptDescriptor> descriptors = base.GetScriptDescriptors();
+            ScriptControlDescriptorBase descriptor = (ScriptControlDescriptorBase)descriptors[0];
+            descriptor.Type = "Ext.menu.ColorMenu";
+
+            // Palette references are collected only here. Call GetScriptDescriptors before
+            // GetScriptReferences so they are included.
+            if (palette != null)
+            {
+                ScriptControlDescriptorBase paletteDescriptor = (ScriptControlDescriptorBase)palette.GetScriptDescriptors()[0];
+
+                _references.AddRange(palette.GetScriptReferences());
+                // The palette goes inline as a declaration inside the menu config.
+                descriptor.AddPropertyBase("palette", paletteDescriptor.WriteScript(ScriptType.Declaration));
+            }
+
+            return descriptors;
+        }
+
+        #endregion
+
+        #region ISubMenu Members
+
+        private ExtJsColorPalette _palette = null;
+        /// <summary>
+        /// The color palette instance 
+        /// </summary>
+        [
+        DesignerSerializationVisibility(DesignerSerializationVisibility.Content), 
+        System.Web.UI.PersistenceMode(System.Web.UI.PersistenceMode.InnerProperty)
+        ]
+        public ExtJsColorPalette palette
+        {
+            get { return _palette; }
+            set { _palette = value; }
+        }
+        
+        public string GetMenuItemScript()
+        {
+            // This re-runs GetScriptDescriptors, so palette references are appended again.
+            ScriptControlDescriptorBase descriptor = (ScriptControlDescriptorBase)this.GetScriptDescriptors()[0];
+            ExtJsScriptControlDescriptor res = new ExtJsScriptControlDescriptor("Ext.menu.ColorMenu", this.ID);
+            // The text is quoted without escaping. A null text renders as an empty string and
+            // quotes inside it break the script.
+            res.AddPropertyBase("text", String.Format("'{0}'", text));
+            res.AddPropertyBase("menu", descriptor.WriteScript(ScriptType.Instance));
+            return res.WriteScript(ScriptType.Declaration);
+        }
+
+        private string _text = null;
+        public string text
+        {
+            get { return _text; }
+            set { _text = value; }
+        }
+
+        #endregion
+    }
+}
