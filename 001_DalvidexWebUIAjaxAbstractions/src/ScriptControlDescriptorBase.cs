@@ -31,7 +31,7 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
 
         protected override string GetScript()
         {
-            return WriteScript(ScriptType.StandAlone);
+            return WriteScript(ScriptType.Declaration);
         }
 
         public void AddPropertyBase(string name, object value)

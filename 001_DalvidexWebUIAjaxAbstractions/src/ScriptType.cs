@@ -5,8 +5,8 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
     /// </summary>
     public enum ScriptType
     {
-        StandAlone = 0,
-        NewOnly = 1,
-        ConfigOnly = 2
+        Declaration = 0,
+        Instance = 1,
+        Instantiation = 2
     }
 }

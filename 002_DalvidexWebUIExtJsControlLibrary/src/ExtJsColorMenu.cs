@@ -36,8 +36,8 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
                 ScriptControlDescriptorBase paletteDescriptor = (ScriptControlDescriptorBase)palette.GetScriptDescriptors()[0];
 
                 _references.AddRange(palette.GetScriptReferences());
-                // The palette goes inline as a declaration inside the menu config.
-                descriptor.AddPropertyBase("palette", paletteDescriptor.WriteScript(ScriptType.Declaration));
+                // The palette goes inline as a new instance inside the menu config.
+                descriptor.AddPropertyBase("palette", paletteDescriptor.WriteScript(ScriptType.Instance));
             }
 
             return descriptors;

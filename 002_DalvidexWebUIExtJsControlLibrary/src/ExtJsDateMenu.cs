@@ -36,8 +36,8 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
                 ScriptControlDescriptorBase pickerDescriptor = (ScriptControlDescriptorBase)picker.GetScriptDescriptors()[0];
 
                 _references.AddRange(picker.GetScriptReferences());
-                // The picker goes inline as a declaration, not as a separate client component.
-                descriptor.AddPropertyBase("picker", pickerDescriptor.WriteScript(ScriptType.Declaration));
+                // The picker goes inline as a new instance, not as a separate client component.
+                descriptor.AddPropertyBase("picker", pickerDescriptor.WriteScript(ScriptType.Instance));
             }
 
             return descriptors;

@@ -37,7 +37,7 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
                 // Palette references are only collected when descriptors are built, so call
                 // GetScriptDescriptors before GetScriptReferences.
                 _references.AddRange(palette.GetScriptReferences());
-                descriptor.AddPropertyBase("palette", paletteDescriptor.WriteScript(ScriptType.Declaration));
+                descriptor.AddPropertyBase("palette", paletteDescriptor.WriteScript(ScriptType.Instance));
             }
 
             return descriptors;
