@@ -76,8 +76,8 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
         }
 
         /// <summary>
-        /// Returns null when neither manager is on the page. A standard ScriptManager, found where
-        /// it keeps itself in Page.Items, gets a new wrapper on every call.
+        /// Returns null when neither manager is on the page. A standard ScriptManager, found through
+        /// ScriptManager.GetCurrent, gets a new wrapper on every call.
         /// </summary>
         public static ScriptManagerBase GetCurrent(Page page)
         {
@@ -90,7 +90,7 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
 
             if (abstractedManager == null)
             {
-                ScriptManager asp35ScriptManager = page.Items[typeof(ScriptManager)] as ScriptManager;
+                ScriptManager asp35ScriptManager = ScriptManager.GetCurrent(page);
                 if (asp35ScriptManager != null) abstractedManager = new ScriptManagerWrapper(asp35ScriptManager);
             }
 
