@@ -72,5 +72,16 @@ namespace Tests
             Assert.Equal(1, Count(page, "var ColorPalette1 = new Ext.ColorPalette"));
             Assert.Equal(1, Count(page, "src=\"ext/ext-all.js\""));
         }
+
+        [Fact]
+        public void StandaloneExampleWritesItsScriptsAndStylesheetIntoTheHead()
+        {
+            string page = Serve("/standalone/Default.aspx");
+            string head = page.Substring(0, page.IndexOf("</head>"));
+            Assert.Equal(1, Count(head, "src=\"ext/ext-all.js\""));
+            Assert.Equal(1, Count(head, "var SplitButton1 = new Ext.SplitButton"));
+            Assert.Equal(1, Count(head, "var ColorMenu1 = new Ext.menu.ColorMenu ({palette : new Ext.ColorPalette"));
+            Assert.Equal(1, Count(head, "href=\"site.css\""));
+        }
     }
 }

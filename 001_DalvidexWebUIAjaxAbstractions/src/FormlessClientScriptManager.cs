@@ -37,20 +37,22 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
 
             Type[] parametersForReflection = new Type[] { typeof(HtmlTextWriter) };
             // These non-public members are looked up by name and by their HtmlTextWriter
-            // parameter. If one is absent, GetMethod returns null and Invoke throws
-            // NullReferenceException.
+            // parameter: .NET's names first, then Mono's (Write...) where .NET's is absent.
             System.Reflection.MethodInfo renderClientScriptBlocksMethod =
                 type.GetMethod("RenderClientScriptBlocks", 
                                 System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
-                                null, parametersForReflection, null);
+                                null, parametersForReflection, null)
+                ?? type.GetMethod("WriteClientScriptBlocks", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, parametersForReflection, null);
             System.Reflection.MethodInfo renderClientStartupScriptsMethod =
                 type.GetMethod("RenderClientStartupScripts", 
                                 System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
-                                null, parametersForReflection, null);
+                                null, parametersForReflection, null)
+                ?? type.GetMethod("WriteStartupScriptBlocks", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, parametersForReflection, null);
             System.Reflection.MethodInfo renderArrayDeclaresMethod = 
                 type.GetMethod("RenderArrayDeclares", 
                                 System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
-                                null, parametersForReflection, null);
+                                null, parametersForReflection, null)
+                ?? type.GetMethod("WriteArrayDeclares", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, parametersForReflection, null);
             object[] renderParameters = new object[] { output };
 
             // Blocks come first, then arrays, then startup scripts, so definitions precede the
