@@ -27,7 +27,7 @@ namespace Tests
         [Fact]
         public void ColorMenuNestsItsPaletteAsANewInstance()
         {
-            ExtJsColorMenu menu = new ExtJsColorMenu { ID = "ColorMenu1", text = "Colors", palette = new ExtJsColorPalette { value = "00FF00" } };
+            ExtJsColorMenu menu = new ExtJsColorMenu { ID = "ColorMenu1", text = "Tom's colors", palette = new ExtJsColorPalette { value = "00FF00" } };
             string script = Script(menu);
             Assert.Contains("var ColorMenu1 = new Ext.menu.ColorMenu ({", script);
             Assert.Contains("palette : new Ext.ColorPalette ({value : '00FF00'", script);
@@ -36,44 +36,45 @@ namespace Tests
             string item = menu.GetMenuItemScript();
             Assert.Contains("var ColorMenu1 = new Ext.menu.ColorMenu ({", item);
             Assert.Contains("menu : new Ext.menu.ColorMenu ({palette : new Ext.ColorPalette", item);
-            Assert.Contains("text : 'Colors'", item);
+            Assert.Contains("text : 'Tom\\u0027s colors'", item);
         }
 
         [Fact]
         public void DateMenuNestsItsPickerAsANewInstance()
         {
-            ExtJsDateMenu menu = new ExtJsDateMenu { ID = "DateMenu1", text = "Dates", picker = new ExtJsDatePicker() };
+            ExtJsDateMenu menu = new ExtJsDateMenu { ID = "DateMenu1", text = "Tom's dates", picker = new ExtJsDatePicker() };
             string script = Script(menu);
             Assert.Contains("var DateMenu1 = new Ext.menu.DateMenu ({", script);
             Assert.Contains("picker : new Ext.DatePicker ({", script);
 
             string item = menu.GetMenuItemScript();
             Assert.Contains("menu : new Ext.menu.DateMenu ({picker : new Ext.DatePicker", item);
-            Assert.Contains("text : 'Dates'", item);
+            Assert.Contains("text : 'Tom\\u0027s dates'", item);
         }
 
         [Fact]
         public void MenuCheckItemWritesCheckedFalseAndLeavesOutAnEmptyGroup()
         {
             string script = Script(new ExtJsMenuCheckItem { ID = "Check1", Checked = false, group = "" });
-            Assert.Contains("var Check1 = new Ext.menu.CheckItem ({Checked : false", script);
+            Assert.Contains("var Check1 = new Ext.menu.CheckItem ({checked : false", script);
             Assert.DoesNotContain("group", script);
-            Assert.DoesNotContain("Checked", Script(new ExtJsMenuCheckItem { ID = "Check2" }));
+            Assert.DoesNotContain("checked", Script(new ExtJsMenuCheckItem { ID = "Check2" }));
         }
 
         [Fact]
-        public void MenuColorItemNestsItsPalette()
+        public void MenuColorItemNestsItsPaletteWithItsColorsAsAnArray()
         {
-            string script = Script(new ExtJsMenuColorItem { ID = "ColorItem1", palette = new ExtJsColorPalette { colors = "red" } });
-            Assert.Contains("var ColorItem1 = new Ext.menu.ColorItem ({palette : new Ext.ColorPalette ({colors : 'red'", script);
+            string script = Script(new ExtJsMenuColorItem { ID = "ColorItem1", palette = new ExtJsColorPalette { colors = "FF0000, 00FF00" } });
+            Assert.Contains("var ColorItem1 = new Ext.menu.ColorItem ({palette : new Ext.ColorPalette ({colors : ['FF0000','00FF00']", script);
         }
 
         [Fact]
-        public void SplitButtonLeavesOutAnEmptyArrowTooltip()
+        public void SplitButtonWritesItsHandlerUnquotedAndLeavesOutAnEmptyArrowTooltip()
         {
             string script = Script(new ExtJsSplitButton { ID = "Split1", arrowHandler = "onArrow", arrowTooltip = "" });
-            Assert.Contains("var Split1 = new Ext.SplitButton ({arrowHandler : 'onArrow'", script);
+            Assert.Contains("var Split1 = new Ext.SplitButton ({arrowHandler : onArrow", script);
             Assert.DoesNotContain("arrowTooltip", script);
+            Assert.Contains("arrowTooltip : 'Don\\u0027t'", Script(new ExtJsSplitButton { arrowTooltip = "Don't" }));
         }
     }
 }

@@ -23,6 +23,7 @@ namespace Tests
             protected override void FrameworkInitialize()
             {
                 base.FrameworkInitialize();
+                AppRelativeVirtualPath = "~/Default.aspx";
                 Controls.Add(new LiteralControl("<html>"));
                 Controls.Add(new HtmlHead());
                 Control body = WithForm ? new HtmlForm { ID = "form1" } : new Control();
@@ -49,6 +50,8 @@ namespace Tests
 
         static string Run(TestPage page)
         {
+            // The application's path, which a host would give, for app-relative URLs.
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
             StringWriter writer = new StringWriter();
             HttpRequest request = new HttpRequest("Default.aspx", "http://localhost/Default.aspx", "");
             page.ProcessRequest(new HttpContext(request, new HttpResponse(writer)));
@@ -83,7 +86,12 @@ namespace Tests
         [Fact]
         public void FormlessHeadHoldsIncludesThenStartupScriptsThenStylesheetsInOrder()
         {
-            string html = Run(new TestPage { Body = new Control[] { new StandaloneScriptManager(), new ExtJsSplitButton { ID = "SplitButton1" }, ColorMenu() }, Loaded = RegisterStylesheets });
+            string html = Run(new TestPage { Body = new Control[] { new StandaloneScriptManager(), new ExtJsSplitButton { ID = "SplitButton1" }, ColorMenu() }, Loaded = page =>
+            {
+                RegisterStylesheets(page);
+                ScriptManagerBase.GetCurrent(page).RegisterScriptReferences(new[] { new ScriptReference("~/scripts/site.js") });
+            } });
+            Assert.Contains("src=\"scripts/site.js\"", html);
             int head = html.IndexOf("</head>");
             int include = html.IndexOf("src=\"ext/ext-all.js\"");
             int button = html.IndexOf("var SplitButton1 = new Ext.SplitButton");

@@ -64,10 +64,10 @@ namespace Tests
         public void DefaultPageWritesEachControlsScriptOnce()
         {
             string page = Serve("/Default.aspx");
-            Assert.Equal(1, Count(page, "var SplitButton1 = new Ext.SplitButton ({arrowHandler : 'onArrowClick'"));
+            Assert.Equal(1, Count(page, "var SplitButton1 = new Ext.SplitButton ({arrowHandler : onArrowClick"));
             Assert.Equal(1, Count(page, "var ColorMenu1 = new Ext.menu.ColorMenu ({palette : new Ext.ColorPalette ({allowReselect : true"));
             Assert.Equal(1, Count(page, "var DateMenu1 = new Ext.menu.DateMenu ({picker : new Ext.DatePicker"));
-            Assert.Equal(1, Count(page, "var CheckItem1 = new Ext.menu.CheckItem ({Checked : false"));
+            Assert.Equal(1, Count(page, "var CheckItem1 = new Ext.menu.CheckItem ({checked : false"));
             Assert.Equal(1, Count(page, "var ColorItem1 = new Ext.menu.ColorItem ({palette : new Ext.ColorPalette"));
             Assert.Equal(1, Count(page, "var ColorPalette1 = new Ext.ColorPalette"));
             Assert.Equal(1, Count(page, "src=\"ext/ext-all.js\""));

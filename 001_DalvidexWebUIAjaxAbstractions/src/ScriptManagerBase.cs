@@ -292,7 +292,7 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
             {
                 if (!ClientScript.IsClientScriptIncludeRegistered(reference.Path))
                 {
-                    if (reference.Path.IndexOf("WebResource.axd") != 0)
+                    if (reference.Path.IndexOf("WebResource.axd") != -1)
                     {
                         ClientScript.RegisterClientScriptInclude(reference.Path, reference.Path);
                     }

@@ -17,10 +17,10 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
 
         public override List<System.Web.UI.ScriptReference> GetScriptReferences()
         {
-            // Each call appends the base references again. The list also holds palette references
-            // collected by GetScriptDescriptors.
-            _references.AddRange(base.GetScriptReferences());
-            return _references;
+            // The base references, then the palette references kept by GetScriptDescriptors.
+            List<System.Web.UI.ScriptReference> references = base.GetScriptReferences();
+            references.AddRange(_references);
+            return references;
         }
 
         public override IList<System.Web.UI.ScriptDescriptor> GetScriptDescriptors()
@@ -35,7 +35,7 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
             {
                 ScriptControlDescriptorBase paletteDescriptor = (ScriptControlDescriptorBase)palette.GetScriptDescriptors()[0];
 
-                _references.AddRange(palette.GetScriptReferences());
+                _references = palette.GetScriptReferences();
                 // The palette goes inline as a new instance inside the menu config.
                 descriptor.AddPropertyBase("palette", paletteDescriptor.WriteScript(ScriptType.Instance));
             }
@@ -63,12 +63,11 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
         
         public string GetMenuItemScript()
         {
-            // This re-runs GetScriptDescriptors, so palette references are appended again.
+            // This re-runs GetScriptDescriptors, which gathers the palette references anew.
             ScriptControlDescriptorBase descriptor = (ScriptControlDescriptorBase)this.GetScriptDescriptors()[0];
             ExtJsScriptControlDescriptor res = new ExtJsScriptControlDescriptor("Ext.menu.ColorMenu", this.ID);
-            // The text is quoted without escaping. A null text renders as an empty string and
-            // quotes inside it break the script.
-            res.AddPropertyBase("text", String.Format("'{0}'", text));
+            // The text is escaped and quoted. A null text renders as an empty string.
+            res.AddPropertyBase("text", String.Format("'{0}'", System.Web.HttpUtility.JavaScriptStringEncode(text)));
             res.AddPropertyBase("menu", descriptor.WriteScript(ScriptType.Instance));
             return res.WriteScript(ScriptType.Declaration);
         }

@@ -32,9 +32,10 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
                 object val = pi.GetValue(this, null);
                 // Null means unset, so the widget's own default applies.
                 if (val == null) { continue; }
-                // Strings are emitted quoted without escaping. Non-string values such as
-                // allowReselect are passed as they are.
-                if (val is string) { descriptor.AddPropertyBase(property, String.Format("'{0}'", val)); continue; }
+                // Strings are emitted escaped and quoted, colors as an array of them. Non-string
+                // values such as allowReselect are passed as they are.
+                if (property == "colors") { descriptor.AddPropertyBase(property, String.Format("['{0}']", String.Join("','", System.Web.HttpUtility.JavaScriptStringEncode((string)val).Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries)))); continue; }
+                if (val is string) { descriptor.AddPropertyBase(property, String.Format("'{0}'", System.Web.HttpUtility.JavaScriptStringEncode((string)val))); continue; }
                 descriptor.AddPropertyBase(property, val);
             }
             
@@ -72,8 +73,8 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
         }
 
         /// <summary>
-        /// Written as a quoted string, so it reaches the client as one string literal, not as an
-        /// array.
+        /// The colors as a list separated by commas, such as "FF0000,00FF00"; written as an array
+        /// of strings.
         /// </summary>
         private string _colors = null;
         public string colors

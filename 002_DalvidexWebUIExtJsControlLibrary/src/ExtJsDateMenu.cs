@@ -17,10 +17,10 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
 
         public override List<System.Web.UI.ScriptReference> GetScriptReferences()
         {
-            // References accumulate across calls, so each call appends the base set again. The
-            // list also keeps any picker references added by GetScriptDescriptors.
-            _references.AddRange(base.GetScriptReferences());
-            return _references;
+            // The base set, then any picker references kept by GetScriptDescriptors.
+            List<System.Web.UI.ScriptReference> references = base.GetScriptReferences();
+            references.AddRange(_references);
+            return references;
         }
 
         public override IList<System.Web.UI.ScriptDescriptor> GetScriptDescriptors()
@@ -35,7 +35,7 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
             {
                 ScriptControlDescriptorBase pickerDescriptor = (ScriptControlDescriptorBase)picker.GetScriptDescriptors()[0];
 
-                _references.AddRange(picker.GetScriptReferences());
+                _references = picker.GetScriptReferences();
                 // The picker goes inline as a new instance, not as a separate client component.
                 descriptor.AddPropertyBase("picker", pickerDescriptor.WriteScript(ScriptType.Instance));
             }
@@ -63,13 +63,11 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
 
         public string GetMenuItemScript()
         {
-            // This calls GetScriptDescriptors again, so the picker references are appended to
-            // _references once more.
+            // This calls GetScriptDescriptors again, which gathers the picker references anew.
             ScriptControlDescriptorBase descriptor = (ScriptControlDescriptorBase)this.GetScriptDescriptors()[0];
             ExtJsScriptControlDescriptor res = new ExtJsScriptControlDescriptor("Ext.menu.DateMenu", this.ID);
-            // The text is wrapped in single quotes without escaping. A null text gives '' and an
-            // apostrophe breaks the emitted script.
-            res.AddPropertyBase("text", String.Format("'{0}'", text));
+            // The text is escaped and wrapped in single quotes. A null text gives ''.
+            res.AddPropertyBase("text", String.Format("'{0}'", System.Web.HttpUtility.JavaScriptStringEncode(text)));
             res.AddPropertyBase("menu", descriptor.WriteScript(ScriptType.Instance));
             return res.WriteScript(ScriptType.Declaration);
         }

@@ -20,17 +20,17 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
 
             // Null means unset, so the browser-side default applies; false is still sent.
             if (Checked != null)
-                descriptor.AddPropertyBase("Checked", Checked.Value);
+                descriptor.AddPropertyBase("checked", Checked.Value);
 
-            // Null or empty group is omitted. The value is wrapped in single quotes before it is
-            // passed on.
+            // Null or empty group is omitted. The value is escaped and wrapped in single quotes
+            // before it is passed on.
             if (!String.IsNullOrEmpty(group))
                 descriptor.AddPropertyBase("group",
-                    String.Format("'{0}'", group));
+                    String.Format("'{0}'", System.Web.HttpUtility.JavaScriptStringEncode(group)));
 
             if (!String.IsNullOrEmpty(groupClass))
                 descriptor.AddPropertyBase("groupClass",
-                    String.Format("'{0}'", groupClass));
+                    String.Format("'{0}'", System.Web.HttpUtility.JavaScriptStringEncode(groupClass)));
 
             return descriptors;
         }

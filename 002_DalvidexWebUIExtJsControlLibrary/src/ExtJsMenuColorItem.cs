@@ -17,10 +17,10 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
 
         public override List<System.Web.UI.ScriptReference> GetScriptReferences()
         {
-            // References grow on every call, both from the base set and from palettes added in
-            // GetScriptDescriptors.
-            _references.AddRange(base.GetScriptReferences());
-            return _references;
+            // The base set, then the palette references kept by the last GetScriptDescriptors.
+            List<System.Web.UI.ScriptReference> references = base.GetScriptReferences();
+            references.AddRange(_references);
+            return references;
         }
 
         public override IList<System.Web.UI.ScriptDescriptor> GetScriptDescriptors()
@@ -36,7 +36,7 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
 
                 // Palette references are only collected when descriptors are built, so call
                 // GetScriptDescriptors before GetScriptReferences.
-                _references.AddRange(palette.GetScriptReferences());
+                _references = palette.GetScriptReferences();
                 descriptor.AddPropertyBase("palette", paletteDescriptor.WriteScript(ScriptType.Instance));
             }
 

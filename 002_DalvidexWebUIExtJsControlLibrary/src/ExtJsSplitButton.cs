@@ -17,11 +17,12 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
             ScriptControlDescriptorBase descriptor = (ScriptControlDescriptorBase)descriptors[0];
             descriptor.Type = "Ext.SplitButton";
 
-            // general properties that require structural writing
-            if (!String.IsNullOrEmpty(arrowHandler)) { descriptor.AddPropertyBase("arrowHandler", String.Format("'{0}'", arrowHandler)); }
+            // general properties that require structural writing: the handler is the name of a
+            // client function, so it is written unquoted
+            if (!String.IsNullOrEmpty(arrowHandler)) { descriptor.AddPropertyBase("arrowHandler", arrowHandler); }
             // Null or empty values are skipped so the widget default applies. Quotes inside the
-            // text are not escaped.
-            if (!String.IsNullOrEmpty(arrowTooltip)) { descriptor.AddPropertyBase("arrowTooltip", String.Format("'{0}'", arrowTooltip)); }
+            // text are escaped.
+            if (!String.IsNullOrEmpty(arrowTooltip)) { descriptor.AddPropertyBase("arrowTooltip", String.Format("'{0}'", System.Web.HttpUtility.JavaScriptStringEncode(arrowTooltip))); }
             return descriptors;
         }
 

@@ -4,6 +4,7 @@
 <html>
 <head runat="server">
     <title>meldaLin</title>
+    <script type="text/javascript">function onArrowClick(button, e) { }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -17,7 +18,7 @@
         </ext:ExtJsDateMenu>
         <ext:ExtJsMenuCheckItem ID="CheckItem1" runat="server" Checked="false" group="options" />
         <ext:ExtJsMenuColorItem ID="ColorItem1" runat="server">
-            <palette colors="red" />
+            <palette colors="FF0000,00FF00,0000FF" />
         </ext:ExtJsMenuColorItem>
         <ext:ExtJsColorPalette ID="ColorPalette1" runat="server" value="0000FF" />
     </form>
