@@ -273,12 +273,9 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
         }
         private void RegisterScripts()
         {
-            List<ScriptReference> scripts = new List<ScriptReference>();
-
             foreach(IScriptControl scriptControl in _scriptControls)
             {
-                IEnumerable<ScriptReference> currentReferences = scriptControl.GetScriptReferences();
-                RegisterScriptReferences(currentReferences);
+                RegisterScriptReferences(scriptControl.GetScriptReferences());
             }
         }
 
