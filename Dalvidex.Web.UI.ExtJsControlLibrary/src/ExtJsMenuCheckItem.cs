@@ -6,7 +6,7 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
 {
     public class ExtJsMenuCheckItem: ExtJsMenuItem
     {
-		#region IAjaxControl Members
+        #region IScriptControl Members
 
         public override IList<ScriptDescriptor> GetScriptDescriptors()
         {
@@ -16,7 +16,7 @@ namespace Dalvidex.Web.UI.ExtJsControlLibrary
             AjaxAbstractions.ScriptControlDescriptorBase descriptor =
                 (AjaxAbstractions.ScriptControlDescriptorBase)descriptors[0];
 
-            ((ScriptComponentDescriptor)descriptor).Type = "Ext.menu.CheckItem";
+            descriptor.Type = "Ext.menu.CheckItem";
 
             // Null means unset, so the browser-side default applies; false is still sent.
             if (Checked != null)
