@@ -13,7 +13,7 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
         /// Maps a ScriptKey to a URL. ListDictionary keeps insertion order, which the formless head
         /// relies on to write links in registration order.
         /// </summary>
-        private ListDictionary _cssScriptBlocks = new ListDictionary();
+        private ListDictionary _clientCssIncludes = new ListDictionary();
 
         #region Wrapped ClientScriptManager Methods
         public abstract string GetCallbackEventReference(Control control, string argument, string clientCallback, string context);
@@ -68,7 +68,7 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
         }
         internal bool IsClientCssIncludeRegistered(ScriptKey key)
         {
-            return _cssScriptBlocks.Contains(key);
+            return _clientCssIncludes.Contains(key);
         }
 
         internal void RegisterClientCssInclude(ScriptKey key, string url)
@@ -77,7 +77,7 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
             // ignored and renders nothing.
             if (IsClientCssIncludeRegistered(key)) return;
 
-            _cssScriptBlocks.Add(key, url);
+            _clientCssIncludes.Add(key, url);
 
             // Called once for each new key, at registration time rather than at render.
             RenderClientCssInclude(url);
@@ -97,7 +97,7 @@ namespace Dalvidex.Web.UI.AjaxAbstractions
         /// </summary>
         protected virtual ListDictionary GetClientCssIncludes()
         {
-            return _cssScriptBlocks;
+            return _clientCssIncludes;
         }
 
         protected abstract void RenderClientCssInclude(string url);
